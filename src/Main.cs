@@ -64,6 +64,10 @@ namespace DorvoTor.CS
 			eRSMatchSuffix, eRSMatchAI, eRSFullTextSearch,eRSMatchPart};//検索モードの順番
 
 		public enum eDataDblclickType { eDataDblclickNone = 0, eDataDblclickSearch,eDataDblclickCopy };
+		/// <summary>
+		/// The language IDs that the SDK reports in CobjectWrap.m_dwLangID (Windows LANGIDs).
+		/// </summary>
+		public enum LANGID_INDEX { ENGLISH = 0x0409, CHINESE_TRA = 0x0404, CHINESE_SIM = 0x0804, JAPANESE = 0x0411, FRANCE = 0x040C, GERMAN = 0x0407 };
 		public m_eDataSizeChengeType m_eDataSizeType;//表示フォントサイズ
 		public m_eIndexSizeChengeType m_eIndexSizeType;//見出しフォントサイズ
 

@@ -1,0 +1,9 @@
+using System;
+using System.Windows.Forms;
+
+namespace DorvoTor.CS
+{
+	public class TabControlEx : TabControl
+	{
+	}
+}
