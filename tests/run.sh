@@ -6,8 +6,10 @@ cd "$(dirname "$0")/.."
 dotnet build tests/DorvoTor.Tests.csproj -v q -nologo
 runner=$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe
 if [ -z "${DISPLAY:-}" ]; then
-	Xvfb :91 -screen 0 1280x1024x24 >/dev/null 2>&1 & xvfb=$!
-	export DISPLAY=:91
+	n=91
+	while [ -e /tmp/.X$n-lock ]; do n=$((n + 1)); done
+	Xvfb :$n -screen 0 1280x1024x24 >/dev/null 2>&1 & xvfb=$!
+	export DISPLAY=:$n
 	sleep 1
 	openbox >/dev/null 2>&1 & wm=$!
 	trap 'kill $wm $xvfb' EXIT
