@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using DorvoTor.CS;
 using Microsoft.Win32;
@@ -57,6 +58,18 @@ namespace DorvoTor.Tests
 				m.Close();
 				Pump();
 			}
+		}
+
+		/// <summary>Calls a private handler or method of the program.</summary>
+		public static object Invoke(object target, string name, params object[] args)
+		{
+			return target.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(target, args);
+		}
+
+		/// <summary>Reads a private field of the program.</summary>
+		public static T Field<T>(object target, string name)
+		{
+			return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(target);
 		}
 
 		/// <summary>Types a word in the search box and presses the search button's path.</summary>

@@ -1,0 +1,90 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using DorvoTor.CS;
+using Xunit;
+
+namespace DorvoTor.Tests
+{
+	public class ListTests
+	{
+		[Fact]
+		public void HistoryListsSearchesNewestFirstAndIsCleared()
+		{
+			App.Start();
+			Main main = App.Windows().Single();
+			App.Search(main, "alpha");
+			App.Search(main, "beta");
+			main.m_Tab.SelectedTab = main.m_TabPage_History;
+			App.Pump();
+			ListView list = main.m_CHistory.m_ListView;
+			Assert.Equal(2, list.Items.Count);
+			Assert.StartsWith("beta", list.Items[0].Text);
+			list.Items[1].Selected = true;
+			App.Pump();
+			Assert.Equal("alpha", main.m_CTextBox.m_Textbox.Text);
+			Assert.Equal(0, main.m_Tab.SelectedIndex);
+			App.Invoke(main.m_CMenu, "ToolsDeleteHistory_Clicked", null, EventArgs.Empty);
+			Assert.Empty(list.Items);
+			App.CloseAll();
+		}
+
+		[Fact]
+		public void IncrementalSearchRunsOnlyWhenSwitchedOn()
+		{
+			App.Start();
+			Main main = App.Windows().Single();
+			main.m_CTextBox.m_Textbox.Text = "gamma";
+			App.Invoke(main, "MainTimer_Tick", null, EventArgs.Empty);
+			Assert.Equal(0, main.m_db.GetItemCount(Main.DB_SEARCH_HISTORY));
+			MenuItem item = App.Field<MenuItem[]>(main.m_CMenu, "m_MenuSearchArr").Last(m => m.Name == "OPTION");
+			item.PerformClick();
+			Assert.True(item.Checked);
+			App.Invoke(main, "MainTimer_Tick", null, EventArgs.Empty);
+			Assert.Equal(1, main.m_db.GetItemCount(Main.DB_SEARCH_HISTORY));
+			Assert.False(main.m_fTextChanged);
+			App.CloseAll();
+		}
+
+		[Fact]
+		public void IndexSizeChangesAllListsAndStopsAtLimits()
+		{
+			App.Start();
+			Main main = App.Windows().Single();
+			MenuItem[] items = main.m_CMenu.m_MenuView_IndexSizeArr;
+			float size = main.m_CSearchList.m_ListView.Font.Size;
+			items[0].PerformClick();
+			Assert.Equal(4, main.m_nIndexFontSize);
+			Assert.True(main.m_CHistory.m_ListView.Font.Size > size);
+			Assert.Equal(main.m_CSearchList.m_ListView.Font, main.m_CBookMark.m_ListView.Font);
+			for (int i = 0; i < 30; i++)
+			{
+				items[1].PerformClick();
+			}
+			Assert.Equal(0, main.m_nIndexFontSize);
+			items[2].PerformClick();
+			Assert.Equal(3, main.m_nIndexFontSize);
+			Assert.Equal(size, main.m_CBookMark.m_ListView.Font.Size);
+			App.CloseAll();
+		}
+
+		[Fact]
+		public void RecentFilesMenuListsNewestNineAndSurvivesRestart()
+		{
+			App.Start();
+			Main main = App.Windows().Single();
+			for (int i = 0; i < 11; i++)
+			{
+				main.m_db.ADDFileName("/tmp/file" + i + ".txt", "file" + i + ".txt");
+			}
+			App.CloseAll();
+			App.Start(false);
+			main = App.Windows().Single();
+			main.m_CMenu.CFileMenu_Popup(null, EventArgs.Empty);
+			Menu.MenuItemCollection recent = main.m_CMenu.m_MenuFileArr[7].MenuItems;
+			Assert.Equal(9, recent.Count);
+			Assert.Equal("file10.txt", recent[0].Text);
+			App.CloseAll();
+		}
+	}
+}
