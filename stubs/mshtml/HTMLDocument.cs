@@ -1,0 +1,7 @@
+// Stands in for the Internet Explorer document model (mshtml), which Mono does not have.
+namespace mshtml
+{
+	public interface HTMLDocument : IHTMLDocument2
+	{
+	}
+}
