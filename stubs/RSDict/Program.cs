@@ -1,5 +1,6 @@
-// Stand-in for the dictionary program RSDict.exe.
+// Stand-in for the dictionary program RSDict.exe: the touch-search window, open until it is closed.
 using System;
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace RSDict
@@ -9,7 +10,9 @@ namespace RSDict
 		[STAThread]
 		static void Main()
 		{
-			Application.Run(new Form { Text = "RSDict" });
+			Form form = new Form { Text = "タッチ検索", ClientSize = new Size(320, 80) };
+			form.Controls.Add(new Label { Text = "タッチ検索 (代替): 辞書プログラムの代わりです。", Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleCenter });
+			Application.Run(form);
 		}
 	}
 }
