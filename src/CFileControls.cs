@@ -51,7 +51,6 @@ namespace DorvoTor.CS
 		public void InitFileControls(Main Main_Form)
 		{
 			m_Main = Main_Form;
-			m_window = new CWindow[0];
 		}
 
 		/// <summary>
@@ -94,14 +93,14 @@ namespace DorvoTor.CS
 		/// <summary>
 		/// ドッキング状態を辞書プログラムへ送ります(起動していなければ何もしません)
 		/// </summary>
-		public void SendToRSDict(bool fDock, bool fSelection)
+		public void SendToRSDict(bool fDock, bool fFlag)
 		{
 			IntPtr hWnd = FindWindow(null, RSDICT_WINDOW_TITLE);
 			if (hWnd == IntPtr.Zero)
 			{
 				return;
 			}
-			PostMessage(hWnd, BrowserMain.RSM_BROWSER_MODE_CHANGE, (IntPtr)(fDock ? 1 : 0), (IntPtr)(fSelection ? 1 : 0));
+			PostMessage(hWnd, BrowserMain.RSM_BROWSER_MODE_CHANGE, (IntPtr)(fDock ? 1 : 0), (IntPtr)(fFlag ? 1 : 0));
 		}
 
 		/// <summary>

@@ -19,7 +19,7 @@ namespace DorvoTor.Tests
 			main.m_nDataFontSize = 6;
 			main.m_nIndexFontSize = 1;
 			main.m_nMatchMode = 4;
-			main.m_nCurDicID = 5262592;
+			main.m_nCurDicID = 7;
 			main.m_nMaxResult = 300;
 			main.m_fIgnoreCase = false;
 			main.m_fHighLight = false;
@@ -31,7 +31,7 @@ namespace DorvoTor.Tests
 
 			BrowserMain bm = App.Start(false);
 			main = App.Windows().Single();
-			Assert.Equal(new object[] { 6, 1, 4, 5262592, 300, false, false, "FFFFE0" }, new object[] { main.m_nDataFontSize, main.m_nIndexFontSize,
+			Assert.Equal(new object[] { 6, 1, 4, 7, 300, false, false, "FFFFE0" }, new object[] { main.m_nDataFontSize, main.m_nIndexFontSize,
 				main.m_nMatchMode, main.m_nCurDicID, main.m_nMaxResult, main.m_fIgnoreCase, main.m_fHighLight, main.m_strDataBackCol });
 			Assert.Equal(bounds, main.Bounds);
 
@@ -39,7 +39,7 @@ namespace DorvoTor.Tests
 			App.Pump();
 			Main second = App.Windows().Last();
 			Assert.NotSame(main, second);
-			Assert.Equal(new object[] { 6, 1, 4, 5262592, 300, false }, new object[] { second.m_nDataFontSize, second.m_nIndexFontSize,
+			Assert.Equal(new object[] { 6, 1, 4, 7, 300, false }, new object[] { second.m_nDataFontSize, second.m_nIndexFontSize,
 				second.m_nMatchMode, second.m_nCurDicID, second.m_nMaxResult, second.m_fIgnoreCase });
 			Assert.Equal(new Point(second.m_nViewerXPos + 20, second.m_nViewerYPos + 20), second.Location);
 			App.CloseAll();
