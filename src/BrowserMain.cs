@@ -509,7 +509,7 @@ namespace DorvoTor.CS
                     m_CConts.ExitRSDict();
                 }
                 // 循環文で使用する
-                int ColCount = 1;
+                int ColCount = m_ColClosedFormId.Count;
                 int nWriteCount = 0;
                 for (int i = 0; i < ColCount; i++)
                 {

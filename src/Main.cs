@@ -206,7 +206,7 @@ namespace DorvoTor.CS
 			MainTimer.Interval = m_nTimerInterval;
 
 			// Main_Activated copies this name into strActiveForm.
-			this.Name = m_BMain.nForms.ToString();
+			this.Name = m_BMain.nRuned.ToString();
 		}//end Main
 		public Main()
 		{

@@ -47,6 +47,32 @@ namespace DorvoTor.Tests
 		}
 
 		[Fact]
+		public void ClosingWindowsClosesEachOneAndLastClosedComeBackFirst()
+		{
+			App.Start();
+			Main first = App.Windows().Single();
+			first.NewWindow();
+			Main second = App.Windows().Last();
+			first.m_nDataFontSize = 5;
+			second.m_nDataFontSize = 8;
+			first.Close();
+			second.NewWindow();
+			Main third = App.Windows().Last();
+			third.m_nDataFontSize = 2;
+			third.Close();
+			App.Pump();
+			Assert.False(second.IsDisposed);
+			Assert.True(third.IsDisposed);
+			second.Close();
+			App.Pump();
+			App.Start(false);
+			Assert.Equal(8, App.Windows().Single().m_nDataFontSize);
+			App.Windows().Single().NewWindow();
+			Assert.Equal(2, App.Windows().Last().m_nDataFontSize);
+			App.CloseAll();
+		}
+
+		[Fact]
 		public void NewWindowMessageFromDictionaryProgramOpensWindow()
 		{
 			BrowserMain bm = App.Start();
