@@ -1,0 +1,182 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using DorvoTor.CS;
+using RSDicSDKWrap;
+using Xunit;
+
+namespace DorvoTor.Tests
+{
+	/// <summary>Search, match modes, dictionary choice and entry links over the sample dictionaries.</summary>
+	public class SearchTests
+	{
+		internal static object Invoke(object obj, string name, params object[] args)
+		{
+			return obj.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(obj, args);
+		}
+
+		internal static T Get<T>(object obj, string name)
+		{
+			return (T)obj.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(obj);
+		}
+
+		/// <summary>Clicks a menu handler of CMenu with the item of the given menu array as sender.</summary>
+		internal static void Menu(Main main, string handler, string array, Func<MenuItem, bool> which)
+		{
+			Invoke(main.m_CMenu, handler, Get<MenuItem[]>(main.m_CMenu, array).First(m => m != null && which(m)), EventArgs.Empty);
+		}
+
+		internal static void Mode(Main main, string handler, int index)
+		{
+			Invoke(main.m_CMenu, handler, Get<MenuItem[]>(main.m_CMenu, "m_MenuSearchArr")[index], EventArgs.Empty);
+		}
+
+		internal static List<string> Titles(Main main)
+		{
+			List<string> titles = new List<string>();
+			for (int i = 0; i < main.m_SDK.RSDicSDKDLL_GetListNum(main.m_nFormID); i++)
+			{
+				CWordItemWrap item = new CWordItemWrap();
+				main.m_SDK.RSDicSDKDLL_GetCurItem2(i, ref item, main.m_nFormID);
+				titles.Add(item.m_title);
+			}
+			return titles;
+		}
+
+		internal static string PageTitle(Main main)
+		{
+			return main.m_CWebBrowser.m_TabPage_DataArr[main.m_CWebBrowser.GetCurTabId()].Text.Trim();
+		}
+
+		/// <summary>Follows the first link of the shown entry that starts with the prefix.</summary>
+		static void Follow(Main main, string prefix)
+		{
+			CWordWrap word = new CWordWrap();
+			main.m_SDK.RSDicSDKDLL_GetWord(ref word);
+			string href = Regex.Match(word.m_strData, "href=(" + Regex.Escape(prefix) + "[^ >]*)").Groups[1].Value;
+			Invoke(main.m_CWebBrowser, "webBrowser_Navigating", main.m_CWebBrowser.m_WebBrowserArr[0], new WebBrowserNavigatingEventArgs(new Uri(href), ""));
+			App.Pump();
+		}
+
+		[Fact]
+		public void SearchListsHitsAndOpensFirst()
+		{
+			Main main = App.Window(App.Start());
+			App.Search(main, "hyper");
+			Assert.Equal(new[] { "hypertension", "hypertension" }, Titles(main));
+			Assert.Equal("hypertension", PageTitle(main));
+			Assert.Equal("5262592", main.m_CWebBrowser.m_DictionaryID);
+			main.m_CTextBox.m_Textbox.Text = "";
+			Assert.False(main.Search());
+			Assert.Equal(2u, main.m_SDK.RSDicSDKDLL_GetListNum(main.m_nFormID));
+			App.Search(main, "xyz");
+			Assert.Equal(0u, main.m_SDK.RSDicSDKDLL_GetListNum(main.m_nFormID));
+			App.CloseAll();
+		}
+
+		[Fact]
+		public void MatchModesAndIgnoreCase()
+		{
+			Main main = App.Window(App.Start());
+			var modes = new[] { Tuple.Create("SearchPerfect_Clicked", 1, 0), Tuple.Create("SearchPrefix_Clicked", 2, 1),
+				Tuple.Create("SearchSuffix_Clicked", 3, 2), Tuple.Create("SearchText_Clicked", 4, 4), Tuple.Create("SearchAI_Clicked", 0, 3) };
+			List<string>[] results = new List<string>[5];
+			foreach (var m in modes)
+			{
+				Mode(main, m.Item1, m.Item2);
+				Assert.Contains(main.GetSearchType(m.Item3), main.Text);
+				App.Search(main, "heart");
+				results[m.Item3] = Titles(main);
+			}
+			Assert.Equal(new[] { "heart" }, results[0]);
+			Assert.Equal(new[] { "heart", "heart failure", "heart rate" }, results[1].OrderBy(x => x));
+			Assert.Equal(new[] { "enlarged heart", "heart" }, results[2].OrderBy(x => x));
+			Assert.Contains("tachycardia", results[4]);
+			Assert.Equal("heart", results[3][0]);
+			Assert.Contains("enlarged heart", results[3]);
+			Assert.DoesNotContain("tachycardia", results[3]);
+
+			Mode(main, "SearchPrefix_Clicked", 2);
+			App.Search(main, "HEART");
+			Assert.Equal(3, Titles(main).Count);
+			Mode(main, "SearchIgnoreCase_Clicked", 7);
+			App.Search(main, "HEART");
+			Assert.Empty(Titles(main));
+			App.CloseAll();
+		}
+
+		[Fact]
+		public void DictionaryMenuChoosesDictionary()
+		{
+			Main main = App.Window(App.Start());
+			Menu(main, "DicDic_Clicked", "m_DicItemArray", m => m.Text.StartsWith("【独→日】"));
+			Assert.Contains("一般用語サンプル", main.Text);
+			App.Search(main, "He");
+			Assert.Equal(new[] { "Herz" }, Titles(main));
+			Assert.Equal("5308672", main.m_CWebBrowser.m_DictionaryID);
+			Menu(main, "DicAll_Clicked", "m_DicItemArray", m => true);
+			App.Search(main, "He");
+			Assert.Equal(new[] { "heart", "heart failure", "heart rate", "Herz" }, Titles(main).OrderBy(x => x, StringComparer.OrdinalIgnoreCase));
+			App.CloseAll();
+		}
+
+		[Fact]
+		public void EntryLinksOpenEntriesSoundAndExamples()
+		{
+			Main main = App.Window(App.Start());
+			App.Search(main, "heart failure");
+			Follow(main, "app:indexlink.keyid.");
+			Assert.Equal(1, main.m_CWebBrowser.m_nCreateTabNo);
+			Assert.Equal("heart", PageTitle(main));
+			Follow(main, "app:datalink.audio.");
+			Assert.True(System.IO.File.Exists(main.m_SDK.m_wstrAudioFilePath));
+
+			App.Search(main, "Fieber");
+			Follow(main, "app:indexlink.index.00005020.");
+			Assert.Equal("fever", PageTitle(main));
+			Assert.Equal("5251072", main.m_CWebBrowser.m_DictionaryID);
+			Follow(main, "app:indexlink.index.0000504d.");
+			Assert.Equal("fever", main.m_CWebBrowser.m_Title);
+			Assert.Equal("0", main.m_CWebBrowser.m_DictionaryID);
+			App.CloseAll();
+		}
+
+		[Fact]
+		public void SdkRulesMaxCountFormListsRankingAndLabels()
+		{
+			Main main = App.Window(App.Start());
+			main.m_nMaxResult = 2;
+			Mode(main, "SearchText_Clicked", 4);
+			App.Search(main, "名");
+			Assert.Equal(2, Titles(main).Count);
+			Invoke(main.m_CMenu, "FileNew_Clicked", null, EventArgs.Empty);
+			App.Pump();
+			Main second = App.Windows().Last();
+			Assert.NotSame(main, second);
+			App.Search(second, "Herz");
+			Assert.Single(Titles(second));
+			Assert.Equal(2, Titles(main).Count);
+
+			main.m_nMaxResult = 100;
+			Mode(main, "SearchAI_Clicked", 0);
+			App.Search(main, "hypertensoin");
+			Assert.Equal("hypertension", Titles(main)[0]);
+			App.Search(main, "pressure blood");
+			Assert.Equal("blood pressure", Titles(main)[0]);
+
+			CWordWrap word = new CWordWrap();
+			main.m_nDataFontSize = 13;
+			main.ShowHTML(0);
+			main.m_SDK.RSDicSDKDLL_GetWord(ref word);
+			Assert.Contains("<img src=\"Image2/名.png\" width=32 height=32", word.m_strData);
+			main.m_fUseIcon = false;
+			main.ShowHTML(0);
+			main.m_SDK.RSDicSDKDLL_GetWord(ref word);
+			Assert.Contains("<span class=\"box\">名</span>", word.m_strData);
+			App.CloseAll();
+		}
+	}
+}
