@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using DorvoTor.CS;
+using Microsoft.Win32;
 using RSDicSDKWrap;
 using Xunit;
 
@@ -177,6 +178,23 @@ namespace DorvoTor.Tests
 			main.m_SDK.RSDicSDKDLL_GetWord(ref word);
 			Assert.Contains("<span class=\"box\">名</span>", word.m_strData);
 			App.CloseAll();
+		}
+
+		[Fact]
+		public void DictionaryFolderFromRegistryWithoutExampleDictionary()
+		{
+			string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "DorvoTorDic");
+			System.IO.Directory.CreateDirectory(dir);
+			System.IO.File.Copy(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Dictionary", "Glossary.dic"), dir + "/Glossary.dic", true);
+			Registry.CurrentUser.DeleteSubKeyTree(@"Software\Gardetro", false);
+			Registry.CurrentUser.CreateSubKey(@"Software\Gardetro\SuperDic\SDK").SetValue("DictionaryFolder", dir);
+			Main main = App.Window(App.Start(false));
+			Assert.Equal(1u, main.m_CMenu.m_nObjectNum);
+			Assert.DoesNotContain(main.m_TabPage_Contents, main.m_Tab.TabPages.Cast<TabPage>());
+			App.Search(main, "Herz");
+			Assert.Equal(new[] { "Herz" }, Titles(main));
+			App.CloseAll();
+			Registry.CurrentUser.DeleteSubKeyTree(@"Software\Gardetro", false);
 		}
 	}
 }
