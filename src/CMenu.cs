@@ -259,7 +259,10 @@ namespace DorvoTor.CS
 			// Without activation no dictionaries are listed, so the menu holds only "all" and the
 			// separator, and the PDF and flag checks below never run.
 			if( !m_Main.m_fActivation )
+			{
 				m_nObjectNum	= 0;
+				nGNum	= 0;
+			}
 
 			if( nGNum == 0 )
 			{
