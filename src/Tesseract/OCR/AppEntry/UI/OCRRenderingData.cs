@@ -2,10 +2,19 @@ using System.Collections.Generic;
 
 namespace Tesseract.OCR.AppEntry.UI
 {
+	/// <summary>
+	/// The recognition results the viewer draws over the image.
+	/// </summary>
 	public class OCRRenderingData
 	{
-		public List<tesseract.Word> WordList;
-		public tesseract.BlockList Blocks;
-		public void ClearData() { WordList = null; Blocks = null; }
+		public List<tesseract.Word> WordList = null;
+
+		public tesseract.BlockList Blocks = null;
+
+		public void ClearData()
+		{
+			WordList = null;
+			Blocks = null;
+		}
 	}
 }
