@@ -71,10 +71,11 @@ namespace DorvoTor.Tests
 			Timer t = new Timer { Interval = 300 };
 			t.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray()) f.Close(); };
 			t.Start();
-			Until(() => main.m_OCR.Visible && main.m_OCR.WindowState == FormWindowState.Maximized);
+			Until(() => main.m_OCR.m_image != null);
 			t.Dispose();
 			Assert.Equal(FormWindowState.Minimized, main.WindowState);
-			Assert.True(main.m_OCR.Visible);
+			// Mono reports the maximised window's state as Normal: its size shows it.
+			Assert.True(main.m_OCR.Visible && main.m_OCR.Width >= Screen.PrimaryScreen.Bounds.Width);
 			return main.m_OCR;
 		}
 
@@ -104,15 +105,14 @@ namespace DorvoTor.Tests
 			Assert.Equal(WORD, main.m_CTextBox.m_Textbox.Text);
 			Assert.Equal(FormWindowState.Normal, main.WindowState);
 			Assert.True(main.m_SelectImageView.Visible);
-			Console.WriteLine("DIAG preview {0} textbox {1} main {2} tbloc {3}", main.m_SelectImageView.Location, main.m_CTextBox.m_Textbox.PointToScreen(Point.Empty), main.Location, main.m_CTextBox.m_Textbox.Location);
 			Assert.Equal(new Size(r.Width - 10, r.Height - 10), main.m_SelectImageView.pictureBox.Image.Size);
 
 			// 再取得 minimises the search window and captures the screen again.
-			Image before = ((LorvaVia.UI.ImageViewer)Field(ocr, "imageViewer")).Image;
+			Bitmap before = ocr.m_image;
 			Invoke(ocr, "button2_Click", null, EventArgs.Empty);
-			Until(() => ocr.WindowState == FormWindowState.Maximized);
+			App.Pump();
 			Assert.Equal(FormWindowState.Minimized, main.WindowState);
-			Assert.NotSame(before, ((LorvaVia.UI.ImageViewer)Field(ocr, "imageViewer")).Image);
+			Assert.NotSame(before, ocr.m_image);
 
 			ocr.Close();
 			Until(() => main.WindowState == FormWindowState.Normal);
@@ -134,6 +134,7 @@ namespace DorvoTor.Tests
 
 			Rectangle r = word.Bounds;
 			Drag(ocr, new Point(r.Left + 5, r.Top + 5), new Point(r.Right - 5, r.Top + 7));
+			Assert.Equal(new Rectangle(r.Left + 5, r.Top + 5, r.Width - 10, 2), Field(ocr, "m_Rect"));
 			Assert.Equal("", main.m_CTextBox.m_Textbox.Text);
 			Assert.Equal(FormWindowState.Minimized, main.WindowState);
 			Assert.False(main.m_SelectImageView.Visible);
