@@ -60,16 +60,43 @@ namespace DorvoTor.Tests
 			}
 		}
 
-		/// <summary>Calls a private handler or method of the program.</summary>
+		const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+
+		/// <summary>Calls a (private) method of the program; a Type as target calls a static one.</summary>
 		public static object Invoke(object target, string name, params object[] args)
 		{
-			return target.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(target, args);
+			Type t = target as Type ?? target.GetType();
+			return t.GetMethod(name, Any).Invoke(target is Type ? null : target, args);
 		}
 
-		/// <summary>Reads a private field of the program.</summary>
+		/// <summary>Reads a (private) field of the program.</summary>
 		public static T Field<T>(object target, string name)
 		{
-			return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(target);
+			Type t = target as Type ?? target.GetType();
+			return (T)t.GetField(name, Any).GetValue(target is Type ? null : target);
+		}
+
+		/// <summary>Drives a modal dialog: the call that opens one blocks until the timer's action closes it.</summary>
+		public static Timer When(Action<Form> act)
+		{
+			Timer t = new Timer { Interval = 100 };
+			t.Tick += (s, e) =>
+			{
+				Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Modal && x.Visible);
+				if (f != null)
+				{
+					t.Stop();
+					act(f);
+				}
+			};
+			t.Start();
+			return t;
+		}
+
+		/// <summary>A control of a dialog by name.</summary>
+		public static T C<T>(Form f, string name) where T : Control
+		{
+			return (T)f.Controls.Find(name, true).Single();
 		}
 
 		/// <summary>Types a word in the search box and presses the search button's path.</summary>

@@ -12,24 +12,10 @@ namespace DorvoTor.Tests
 {
 	public class DesktopTests
 	{
-		const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
-
-		internal static object Invoke(object o, string name, params object[] args)
-		{
-			Type t = o as Type ?? o.GetType();
-			return t.GetMethod(name, Any).Invoke(o is Type ? null : o, args);
-		}
-
-		internal static object Field(object o, string name)
-		{
-			Type t = o as Type ?? o.GetType();
-			return t.GetField(name, Any).GetValue(o is Type ? null : o);
-		}
-
 		// The program's own MCI call, to see which device alias is left open.
 		static int Mci(string command)
 		{
-			return (int)Invoke(typeof(Main), "mciSendString", command, null, 0, IntPtr.Zero);
+			return (int)App.Invoke(typeof(Main), "mciSendString", command, null, 0, IntPtr.Zero);
 		}
 
 		[Fact]
@@ -66,7 +52,7 @@ namespace DorvoTor.Tests
 			Main main = App.Windows().Single();
 			Rectangle before = main.Bounds;
 			ToolBarButton dock = main.m_CToolBar.m_ToolBar.Buttons.Cast<ToolBarButton>().First(b => b.ImageIndex == 7 && b.Style != ToolBarButtonStyle.Separator);
-			Invoke(main.m_CToolBar, "ToolBarBtn_Clicked", main.m_CToolBar.m_ToolBar, new ToolBarButtonClickEventArgs(dock));
+			App.Invoke(main.m_CToolBar, "ToolBarBtn_Clicked", main.m_CToolBar.m_ToolBar, new ToolBarButtonClickEventArgs(dock));
 			App.Pump();
 			Rectangle screen = Screen.PrimaryScreen.Bounds;
 			Assert.Equal(Orientation.Horizontal, main.m_splitContainer.Orientation);
@@ -74,7 +60,7 @@ namespace DorvoTor.Tests
 			Assert.Equal(screen.Width / 4, main.Width);
 			Assert.Equal(main.Name, bm.strID);
 			// the timer reports the docked window's state; the drop-down finds no other program
-			Invoke(bm, "timer_Main_Tick", bm, EventArgs.Empty);
+			App.Invoke(bm, "timer_Main_Tick", bm, EventArgs.Empty);
 			main.m_CToolBar.DropDownSearchFile_Select(null, EventArgs.Empty);
 			Assert.Empty(main.m_CFileControls.m_window);
 			main.m_CToolBar.ChengeBrowserPos();
@@ -91,11 +77,11 @@ namespace DorvoTor.Tests
 			BrowserMain bm = App.Start();
 			Main main = App.Windows().Single();
 			main.m_CFileControls.RunRSDict();
-			Process p = (Process)Field(typeof(CFileControls), "m_RSDictProcess");
+			Process p = (Process)App.Field<object>(typeof(CFileControls), "m_RSDictProcess");
 			try
 			{
 				main.m_CFileControls.RunRSDict();
-				Assert.Same(p, Field(typeof(CFileControls), "m_RSDictProcess"));
+				Assert.Same(p, App.Field<object>(typeof(CFileControls), "m_RSDictProcess"));
 				Assert.True(bm.m_fRunRSDict);
 				Assert.False(p.HasExited);
 				main.NewWindow();

@@ -7,36 +7,6 @@ using Xunit;
 
 namespace DorvoTor.Tests
 {
-	/// <summary>Drives modal dialogs: the call that opens one blocks until the timer's action closes it.</summary>
-	internal static class Dlg
-	{
-		public static Timer When(Action<Form> act)
-		{
-			Timer t = new Timer { Interval = 100 };
-			t.Tick += (s, e) =>
-			{
-				Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Modal && x.Visible);
-				if (f != null)
-				{
-					t.Stop();
-					act(f);
-				}
-			};
-			t.Start();
-			return t;
-		}
-
-		public static T C<T>(Form f, string name) where T : Control
-		{
-			return (T)f.Controls.Find(name, true).Single();
-		}
-
-		public static void Invoke(object o, string name, params object[] args)
-		{
-			o.GetType().GetMethod(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
-		}
-	}
-
 	public class DialogTests
 	{
 		[Fact]
@@ -44,15 +14,15 @@ namespace DorvoTor.Tests
 		{
 			BrowserMain bm = App.Start();
 			Main main = App.Window(bm);
-			Dlg.When(f =>
+			App.When(f =>
 			{
-				Dlg.C<NumericUpDown>(f, "MaxResult").Value = 20;
-				Dlg.C<ComboBox>(f, "ShowSummary").SelectedIndex = 2;
-				Dlg.C<ComboBox>(f, "Link").SelectedIndex = 0;
-				Dlg.C<CheckBox>(f, "HighLight").Checked = false;
-				Dlg.C<TextBox>(f, "BackCol").Text = "ffeedd";
-				Dlg.C<TextBox>(f, "TextCol").Text = "12G456";
-				Dlg.C<Button>(f, "OK").PerformClick();
+				App.C<NumericUpDown>(f, "MaxResult").Value = 20;
+				App.C<ComboBox>(f, "ShowSummary").SelectedIndex = 2;
+				App.C<ComboBox>(f, "Link").SelectedIndex = 0;
+				App.C<CheckBox>(f, "HighLight").Checked = false;
+				App.C<TextBox>(f, "BackCol").Text = "ffeedd";
+				App.C<TextBox>(f, "TextCol").Text = "12G456";
+				App.C<Button>(f, "OK").PerformClick();
 			});
 			main.m_CMenu.ToolsOption_Clicked(null, EventArgs.Empty);
 			Assert.Equal(new object[] { 20, 2, 0, false, "FFEEDD", "000000" },
@@ -62,12 +32,12 @@ namespace DorvoTor.Tests
 			Assert.Equal(512, main.m_SDK.m_nSummaryNum);
 
 			decimal shown = 0;
-			Dlg.When(f =>
+			App.When(f =>
 			{
-				shown = Dlg.C<NumericUpDown>(f, "MaxResult").Value;
-				Dlg.C<NumericUpDown>(f, "MaxResult").Value = 50;
-				Dlg.C<CheckBox>(f, "HighLight").Checked = true;
-				Dlg.C<Button>(f, "Cancel").PerformClick();
+				shown = App.C<NumericUpDown>(f, "MaxResult").Value;
+				App.C<NumericUpDown>(f, "MaxResult").Value = 50;
+				App.C<CheckBox>(f, "HighLight").Checked = true;
+				App.C<Button>(f, "Cancel").PerformClick();
 			});
 			main.m_CMenu.ToolsOption_Clicked(null, EventArgs.Empty);
 			Assert.Equal(20, shown);
@@ -87,10 +57,10 @@ namespace DorvoTor.Tests
 				string title = null;
 				main.m_fHasMedKatsuyo = med;
 				main.m_fHasStedman6 = sted;
-				Dlg.When(f =>
+				App.When(f =>
 				{
-					title = Dlg.C<Label>(f, "Title").Text;
-					version = Dlg.C<Label>(f, "Version").Text;
+					title = App.C<Label>(f, "Title").Text;
+					version = App.C<Label>(f, "Version").Text;
 					((Button)f.AcceptButton).PerformClick();
 				});
 				main.m_CMenu.HelpAbout_Clicked(null, EventArgs.Empty);
@@ -104,9 +74,9 @@ namespace DorvoTor.Tests
 			Main.DictionaryList[] old = main.m_DicList;
 			main.m_DicList = new[] { new Main.DictionaryList { strDicName = "見本辞典(&1)" } };
 			string[] names = null;
-			Dlg.When(f =>
+			App.When(f =>
 			{
-				names = Dlg.C<ListBox>(f, "DicList").Items.Cast<string>().ToArray();
+				names = App.C<ListBox>(f, "DicList").Items.Cast<string>().ToArray();
 				((Button)f.AcceptButton).PerformClick();
 			});
 			main.m_CMenu.ToolsDicMan_Clicked(null, EventArgs.Empty);

@@ -63,7 +63,7 @@ namespace DorvoTor.Tests
 			Main main = App.Window(App.Start());
 			Assert.Contains(main.m_TabPage_Contents, main.m_Tab.TabPages.Cast<TabPage>());
 			string href = Regex.Match(File.ReadAllText("Contents.html"), "href=\"(app:indexlink\\.keyid\\.[^\"]*fever)\"").Groups[1].Value;
-			SearchTests.Invoke(main.m_ContentsTab, "webBrowser_Navigating", main.m_ContentsTab.m_WebBrowser, new WebBrowserNavigatingEventArgs(new Uri(href), ""));
+			App.Invoke(main.m_ContentsTab, "webBrowser_Navigating", main.m_ContentsTab.m_WebBrowser, new WebBrowserNavigatingEventArgs(new Uri(href), ""));
 			Assert.Equal("fever", SearchTests.PageTitle(main));
 			RSDicSDKWrap.CWordWrap word = new RSDicSDKWrap.CWordWrap();
 			main.m_SDK.RSDicSDKDLL_GetWord(ref word);

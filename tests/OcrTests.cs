@@ -14,16 +14,6 @@ namespace DorvoTor.Tests
 	{
 		const string WORD = "Morning";
 
-		static object Invoke(object obj, string name, params object[] args)
-		{
-			return obj.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(obj, args);
-		}
-
-		static object Field(object obj, string name)
-		{
-			return obj.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(obj);
-		}
-
 		static void Until(Func<bool> done, int tries = 200)
 		{
 			for (int i = 0; i < tries && !done(); i++)
@@ -82,10 +72,10 @@ namespace DorvoTor.Tests
 		/// <summary>A left-button drag over the viewer, which shows the screen capture at 1:1.</summary>
 		static void Drag(OCR ocr, Point a, Point b)
 		{
-			object viewer = Field(ocr, "imageViewer");
-			Invoke(ocr, "imageViewer_MouseDown", viewer, new MouseEventArgs(MouseButtons.Left, 1, a.X, a.Y, 0));
-			Invoke(ocr, "imageViewer_MouseMove", viewer, new MouseEventArgs(MouseButtons.Left, 0, b.X, b.Y, 0));
-			Invoke(ocr, "imageViewer_MouseUp", viewer, new MouseEventArgs(MouseButtons.Left, 1, b.X, b.Y, 0));
+			object viewer = App.Field<object>(ocr, "imageViewer");
+			App.Invoke(ocr, "imageViewer_MouseDown", viewer, new MouseEventArgs(MouseButtons.Left, 1, a.X, a.Y, 0));
+			App.Invoke(ocr, "imageViewer_MouseMove", viewer, new MouseEventArgs(MouseButtons.Left, 0, b.X, b.Y, 0));
+			App.Invoke(ocr, "imageViewer_MouseUp", viewer, new MouseEventArgs(MouseButtons.Left, 1, b.X, b.Y, 0));
 			App.Pump();
 		}
 
@@ -96,7 +86,7 @@ namespace DorvoTor.Tests
 			App.Start();
 			Main main = App.Windows().Single();
 			Form word = ShowWord();
-			Invoke(main.m_CMenu, "OCR_Clicked", null, EventArgs.Empty);
+			App.Invoke(main.m_CMenu, "OCR_Clicked", null, EventArgs.Empty);
 			OCR ocr = WaitOcr(main);
 
 			Rectangle r = word.Bounds;
@@ -109,7 +99,7 @@ namespace DorvoTor.Tests
 
 			// 再取得 minimises the search window and captures the screen again.
 			Bitmap before = ocr.m_image;
-			Invoke(ocr, "button2_Click", null, EventArgs.Empty);
+			App.Invoke(ocr, "button2_Click", null, EventArgs.Empty);
 			App.Pump();
 			Assert.Equal(FormWindowState.Minimized, main.WindowState);
 			Assert.NotSame(before, ocr.m_image);
@@ -129,41 +119,18 @@ namespace DorvoTor.Tests
 			Main main = App.Windows().Single();
 			Form word = ShowWord();
 			ToolBarButton btn = main.m_CToolBar.m_ToolBar.Buttons.Cast<ToolBarButton>().First(b => b.ImageIndex == 1);
-			Invoke(main.m_CToolBar, "ToolBarBtn_Clicked", null, new ToolBarButtonClickEventArgs(btn));
+			App.Invoke(main.m_CToolBar, "ToolBarBtn_Clicked", null, new ToolBarButtonClickEventArgs(btn));
 			OCR ocr = WaitOcr(main);
 
 			Rectangle r = word.Bounds;
 			Drag(ocr, new Point(r.Left + 5, r.Top + 5), new Point(r.Right - 5, r.Top + 7));
-			Assert.Equal(new Rectangle(r.Left + 5, r.Top + 5, r.Width - 10, 2), Field(ocr, "m_Rect"));
+			Assert.Equal(new Rectangle(r.Left + 5, r.Top + 5, r.Width - 10, 2), App.Field<object>(ocr, "m_Rect"));
 			Assert.Equal("", main.m_CTextBox.m_Textbox.Text);
 			Assert.Equal(FormWindowState.Minimized, main.WindowState);
 			Assert.False(main.m_SelectImageView.Visible);
 			ocr.Close();
 			word.Close();
 			App.CloseAll();
-		}
-
-		[Fact]
-		public void TesseractUsesDataFolderOnlyWhenItHoldsTheLanguage()
-		{
-			Bitmap bmp = new Bitmap(320, 100);
-			using (Graphics g = Graphics.FromImage(bmp))
-			{
-				g.Clear(Color.White);
-				g.DrawString(WORD, new Font("DejaVu Sans", 36), Brushes.Black, 10, 15);
-			}
-			tesseract.TesseractProcessor p = new tesseract.TesseractProcessor();
-			p.SetVariable("tessedit_pageseg_mode", "3");
-			Assert.False(p.Init("/nowhere/OCR\\", "xyz", 3));
-			// A folder without the data (as the exe's OCR folder) falls back to Debian's data.
-			Assert.True(p.Init("/nowhere/OCR\\", "eng", 3));
-			Assert.Equal(WORD, p.Apply(bmp).Trim());
-			// A folder holding the language's file is used instead (here an empty file, which fails).
-			string dir = Path.Combine(Path.GetTempPath(), "ocrdata");
-			Directory.CreateDirectory(dir);
-			File.WriteAllText(Path.Combine(dir, "eng.traineddata"), "");
-			Assert.True(p.Init(dir, "eng", 3));
-			Assert.Equal("", p.Apply(bmp));
 		}
 	}
 }

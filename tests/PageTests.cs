@@ -19,7 +19,7 @@ namespace DorvoTor.Tests
 			ToolStripMenuItem search = cm.Items.OfType<ToolStripMenuItem>().Single(i => i.DropDownItems.Count > 0);
 			Assert.Equal(main.m_fHasMedKatsuyo ? 6 : 5, search.DropDownItems.Count);
 			Form shown = null;
-			Timer t = Dlg.When(f => { shown = f; f.Close(); });
+			Timer t = App.When(f => { shown = f; f.Close(); });
 
 			main.m_CBookMark.ShowFlag = 1;
 			foreach (ToolStripItem i in cm.Items.Cast<ToolStripItem>().Concat(search.DropDownItems.Cast<ToolStripItem>()))
@@ -32,7 +32,7 @@ namespace DorvoTor.Tests
 			Assert.False(main.m_CTextBox.m_Textbox.Focused);
 			foreach (string h in new[] { "EditCopy_Clicked", "EditSelectAll_Clicked", "EditFind_Clicked", "FilePrint_Clicked", "FilePrintPreview_Clicked" })
 			{
-				Dlg.Invoke(main.m_CMenu, h, null, EventArgs.Empty);
+				App.Invoke(main.m_CMenu, h, null, EventArgs.Empty);
 			}
 			foreach (MenuItem mi in main.m_CMenu.m_MenuView_DataSizeArr)
 			{
@@ -42,7 +42,7 @@ namespace DorvoTor.Tests
 			main.m_CMenu.ViewImage_Clicked(null, EventArgs.Empty);
 			Assert.Equal(!image, main.m_fInlineImage);
 			Assert.Equal(!image, main.Menu.MenuItems[5].MenuItems[2].Checked);
-			Dlg.Invoke(wb, "newBrowser_DocumentCompleted", wb.m_WebBrowserArr[0], null);
+			App.Invoke(wb, "newBrowser_DocumentCompleted", wb.m_WebBrowserArr[0], null);
 			App.Pump();
 			t.Stop();
 			Assert.Null(shown);

@@ -14,25 +14,15 @@ namespace DorvoTor.Tests
 	/// <summary>Search, match modes, dictionary choice and entry links over the sample dictionaries.</summary>
 	public class SearchTests
 	{
-		internal static object Invoke(object obj, string name, params object[] args)
-		{
-			return obj.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(obj, args);
-		}
-
-		internal static T Get<T>(object obj, string name)
-		{
-			return (T)obj.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(obj);
-		}
-
 		/// <summary>Clicks a menu handler of CMenu with the item of the given menu array as sender.</summary>
 		internal static void Menu(Main main, string handler, string array, Func<MenuItem, bool> which)
 		{
-			Invoke(main.m_CMenu, handler, Get<MenuItem[]>(main.m_CMenu, array).First(m => m != null && which(m)), EventArgs.Empty);
+			App.Invoke(main.m_CMenu, handler, App.Field<MenuItem[]>(main.m_CMenu, array).First(m => m != null && which(m)), EventArgs.Empty);
 		}
 
 		internal static void Mode(Main main, string handler, int index)
 		{
-			Invoke(main.m_CMenu, handler, Get<MenuItem[]>(main.m_CMenu, "m_MenuSearchArr")[index], EventArgs.Empty);
+			App.Invoke(main.m_CMenu, handler, App.Field<MenuItem[]>(main.m_CMenu, "m_MenuSearchArr")[index], EventArgs.Empty);
 		}
 
 		internal static List<string> Titles(Main main)
@@ -58,7 +48,7 @@ namespace DorvoTor.Tests
 			CWordWrap word = new CWordWrap();
 			main.m_SDK.RSDicSDKDLL_GetWord(ref word);
 			string href = Regex.Match(word.m_strData, "href=(" + Regex.Escape(prefix) + "[^ >]*)").Groups[1].Value;
-			Invoke(main.m_CWebBrowser, "webBrowser_Navigating", main.m_CWebBrowser.m_WebBrowserArr[0], new WebBrowserNavigatingEventArgs(new Uri(href), ""));
+			App.Invoke(main.m_CWebBrowser, "webBrowser_Navigating", main.m_CWebBrowser.m_WebBrowserArr[0], new WebBrowserNavigatingEventArgs(new Uri(href), ""));
 			App.Pump();
 		}
 
@@ -153,7 +143,7 @@ namespace DorvoTor.Tests
 			Mode(main, "SearchText_Clicked", 4);
 			App.Search(main, "名");
 			Assert.Equal(2, Titles(main).Count);
-			Invoke(main.m_CMenu, "FileNew_Clicked", null, EventArgs.Empty);
+			App.Invoke(main.m_CMenu, "FileNew_Clicked", null, EventArgs.Empty);
 			App.Pump();
 			Main second = App.Windows().Last();
 			Assert.NotSame(main, second);

@@ -35,7 +35,7 @@ namespace DorvoTor.Tests
 				main.m_nMatchMode, main.m_nCurDicID, main.m_nMaxResult, main.m_fIgnoreCase, main.m_fHighLight, main.m_strDataBackCol });
 			Assert.Equal(bounds, main.Bounds);
 
-			DesktopTests.Invoke(main.m_CMenu, "FileNew_Clicked", null, EventArgs.Empty);
+			App.Invoke(main.m_CMenu, "FileNew_Clicked", null, EventArgs.Empty);
 			App.Pump();
 			Main second = App.Windows().Last();
 			Assert.NotSame(main, second);
@@ -77,7 +77,7 @@ namespace DorvoTor.Tests
 		{
 			BrowserMain bm = App.Start();
 			Message m = Message.Create(bm.Handle, (int)BrowserMain.RSM_NEWWINDOW, IntPtr.Zero, IntPtr.Zero);
-			DesktopTests.Invoke(bm, "WndProc", m);
+			App.Invoke(bm, "WndProc", m);
 			App.Pump();
 			Assert.Equal(2, App.Windows().Length);
 			App.CloseAll();
@@ -100,7 +100,7 @@ namespace DorvoTor.Tests
 				Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
 				if (box != null)
 				{
-					refusal = (string)DesktopTests.Field(box, "msgbox_text");
+					refusal = (string)App.Field<object>(box, "msgbox_text");
 					box.Close();
 				}
 				else if (dlg != null && label == null)
