@@ -16,6 +16,8 @@ namespace DorvoTor.Tests
 	{
 		public static BrowserMain Start(bool clean = true)
 		{
+			// Windows that a failed test left open are closed first.
+			CloseAll();
 			Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
 			if (clean)
 			{

@@ -27,22 +27,19 @@ namespace DorvoTor.Tests
 			main.m_SDK.m_wstrAudioFilePath = Path.GetFullPath("missing.mp3");
 			main.PlaySound();
 			Assert.Equal(263, Mci("close MediaFile"));
-			string file = Path.GetTempFileName();
-			try
-			{
-				main.m_SDK.m_wstrAudioFilePath = file;
-				main.PlaySound();
-				main.StopSound();
-				main.PlaySound();
-				Assert.Equal(0, Mci("play MediaFile"));
-				App.Search(main, "heart");
-				Assert.Equal(263, Mci("close MediaFile"));
-			}
-			finally
-			{
-				File.Delete(file);
-				App.CloseAll();
-			}
+			App.Search(main, "heart");
+			main.m_CSearchList.m_ListView.Items.Cast<ListViewItem>().First(i => i.Text == "heart").Selected = true;
+			App.Pump();
+			ToolBarButton sound = main.m_CToolBar.m_ToolBar.Buttons.Cast<ToolBarButton>().First(b => b.ImageIndex == 5);
+			Assert.True(sound.Enabled);
+			App.Invoke(main.m_CToolBar, "ToolBarBtn_Clicked", main.m_CToolBar.m_ToolBar, new ToolBarButtonClickEventArgs(sound));
+			Assert.EndsWith("sample.mp3", main.m_SDK.m_wstrAudioFilePath);
+			Assert.Equal(0, Mci("play MediaFile"));
+			main.m_CSearchList.m_ListView.Items.Cast<ListViewItem>().First(i => i.Text == "heart failure").Selected = true;
+			App.Pump();
+			Assert.False(sound.Enabled);
+			Assert.Equal(263, Mci("close MediaFile"));
+			App.CloseAll();
 		}
 
 		[Fact]

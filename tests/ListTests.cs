@@ -30,6 +30,53 @@ namespace DorvoTor.Tests
 		}
 
 		[Fact]
+		public void ResultListFillsAndChoosingRowOpensEntry()
+		{
+			App.Start();
+			Main main = App.Windows().Single();
+			ListView list = main.m_CSearchList.m_ListView;
+			App.Search(main, "heart");
+			Assert.Equal(main.m_SDK.RSDicSDKDLL_GetListNum(main.m_nFormID), (uint)list.Items.Count);
+			Assert.Equal(SearchTests.Titles(main), list.Items.Cast<ListViewItem>().Select(i => i.Text));
+			Assert.True(list.Items[0].Selected);
+			list.Items.Cast<ListViewItem>().First(i => i.Text == "heart failure").Selected = true;
+			App.Pump();
+			Assert.Equal("heart failure", main.m_CWebBrowser.m_TabPage_DataArr[0].Text.Trim());
+			Assert.Equal(main.GetDicName(5251072), main.m_CStatusBar.m_StatusBar.Text);
+			App.Search(main, "zzzz");
+			Assert.Equal(new[] { "該当する単語が見つかりませんでした" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+			App.CloseAll();
+		}
+
+		[Fact]
+		public void BookmarksAreAddedListedOpenedDeletedAndKept()
+		{
+			App.Start();
+			Main main = App.Windows().Single();
+			App.Search(main, "tachycardia");
+			main.m_CMenu.AddBookMark();
+			App.CloseAll();
+			App.Start(false);
+			main = App.Windows().Single();
+			App.Search(main, "anemia");
+			main.m_Tab.SelectedTab = main.m_TabPage_BookMark;
+			App.Pump();
+			ListView list = main.m_CBookMark.m_ListView;
+			Assert.StartsWith("tachycardia", list.Items.Cast<ListViewItem>().Single().Text);
+			list.Items[0].Selected = true;
+			App.Pump();
+			Assert.Equal("tachycardia", main.m_CWebBrowser.m_TabPage_DataArr[0].Text.Trim());
+			Assert.Equal(new[] { "5251072", "7" }, new[] { main.m_DataTabItems[0].m_DictionaryID, main.m_DataTabItems[0].m_KeyID });
+			main.m_CMenu.BookmarkDelete_Clicked(null, EventArgs.Empty);
+			Assert.Empty(list.Items);
+			main.m_CMenu.ViewBookMark_Clicked(null, EventArgs.Empty);
+			Assert.DoesNotContain(main.m_TabPage_BookMark, main.m_Tab.TabPages.Cast<TabPage>());
+			main.m_CMenu.ViewBookMark_Clicked(null, EventArgs.Empty);
+			Assert.Contains(main.m_TabPage_BookMark, main.m_Tab.TabPages.Cast<TabPage>());
+			App.CloseAll();
+		}
+
+		[Fact]
 		public void IncrementalSearchRunsOnlyWhenSwitchedOn()
 		{
 			App.Start();
