@@ -634,6 +634,7 @@ namespace DorvoTor.CS
 			this.m_OCRFlag = 1;	// 最小化する
 			this.WindowState = FormWindowState.Minimized;
 			// Waits so both windows are off the screen before it is captured again.
+			Application.DoEvents();
 			System.Threading.Thread.Sleep(1000);				// ウィンドウが閉じきるま待機
 			this.PrtScrn();
 			this.WindowState = FormWindowState.Maximized;

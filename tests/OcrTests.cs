@@ -95,6 +95,7 @@ namespace DorvoTor.Tests
 			Assert.Equal(WORD, main.m_CTextBox.m_Textbox.Text);
 			Assert.Equal(FormWindowState.Normal, main.WindowState);
 			Assert.True(main.m_SelectImageView.Visible);
+			Assert.InRange(main.m_SelectImageView.Top, main.Top, main.Top + 200);
 			Assert.Equal(new Size(r.Width - 10, r.Height - 10), main.m_SelectImageView.pictureBox.Image.Size);
 
 			// 再取得 minimises the search window and captures the screen again.
@@ -103,6 +104,7 @@ namespace DorvoTor.Tests
 			App.Pump();
 			Assert.Equal(FormWindowState.Minimized, main.WindowState);
 			Assert.NotSame(before, ocr.m_image);
+			Assert.Equal(Color.Black.ToArgb(), ocr.m_image.GetPixel(700, 40).ToArgb());
 
 			ocr.Close();
 			Until(() => main.WindowState == FormWindowState.Normal);

@@ -11,7 +11,9 @@ if [ -z "${DISPLAY:-}" ]; then
 	Xvfb :$n -screen 0 1280x1024x24 >/dev/null 2>&1 & xvfb=$!
 	export DISPLAY=:$n
 	sleep 1
-	openbox >/dev/null 2>&1 & wm=$!
+	# openbox without the minimise animation, so a restored window is in place at once
+	echo '<openbox_config xmlns="http://openbox.org/3.4/rc"><theme><animateIconify>no</animateIconify></theme></openbox_config>' > /tmp/openbox-rc.xml
+	openbox --config-file /tmp/openbox-rc.xml >/dev/null 2>&1 & wm=$!
 	trap 'kill $wm $xvfb' EXIT
 fi
 tmp=$(mktemp -d)
