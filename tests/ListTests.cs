@@ -77,6 +77,26 @@ namespace DorvoTor.Tests
 		}
 
 		[Fact]
+		public void EditMenuCutPasteUndoAndClearActOnSearchBox()
+		{
+			App.Start();
+			Main main = App.Windows().Single();
+			TextBox box = main.m_CTextBox.m_Textbox;
+			box.Text = "blood";
+			box.SelectAll();
+			App.Invoke(main.m_CMenu, "EditCut_Clicked", null, EventArgs.Empty);
+			Assert.Equal("", box.Text);
+			App.Invoke(main.m_CMenu, "EditPaste_Clicked", null, EventArgs.Empty);
+			App.Invoke(main.m_CMenu, "EditPaste_Clicked", null, EventArgs.Empty);
+			Assert.Equal("bloodblood", box.Text);
+			App.Invoke(main.m_CMenu, "EditUndo_Clicked", null, EventArgs.Empty);
+			Assert.Equal("blood", box.Text);
+			App.Invoke(main.m_CMenu, "EditClear_Clicked", null, EventArgs.Empty);
+			Assert.Equal("", box.Text);
+			App.CloseAll();
+		}
+
+		[Fact]
 		public void IncrementalSearchRunsOnlyWhenSwitchedOn()
 		{
 			App.Start();
