@@ -114,15 +114,17 @@ namespace DorvoTor.Tests
 		}
 
 		[Fact]
-		public void ToolbarOcrDragOfTwoPixelsReadsNothing()
+		public void ToolbarOcrPresetsDictionaryLanguageAndTwoPixelDragReadsNothing()
 		{
 			SetEntryAssembly();
 			App.Start();
 			Main main = App.Windows().Single();
 			Form word = ShowWord();
+			SearchTests.Menu(main, "DicDic_Clicked", "m_DicItemArray", m => m.Text.StartsWith("【独→日】"));
 			ToolBarButton btn = main.m_CToolBar.m_ToolBar.Buttons.Cast<ToolBarButton>().First(b => b.ImageIndex == 1);
 			App.Invoke(main.m_CToolBar, "ToolBarBtn_Clicked", null, new ToolBarButtonClickEventArgs(btn));
 			OCR ocr = WaitOcr(main);
+			Assert.True(App.Field<RadioButton>(ocr, "lang2").Checked);
 
 			Rectangle r = word.Bounds;
 			Drag(ocr, new Point(r.Left + 5, r.Top + 5), new Point(r.Right - 5, r.Top + 7));
