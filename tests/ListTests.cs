@@ -136,6 +136,24 @@ namespace DorvoTor.Tests
 		}
 
 		[Fact]
+		public void BrowsedFileIsRecordedAndHandedToShell()
+		{
+			App.Start();
+			Main main = App.Windows().Single();
+			string file = System.IO.Path.Combine(Environment.CurrentDirectory, "Dictionary", "Example.pdf");
+			App.When(f =>
+			{
+				f.Controls.OfType<ComboBox>().Single(c => c.Text == "").Text = file;
+				f.Controls.OfType<Button>().Single(c => c.Text == "Open").PerformClick();
+			});
+			// Mono's shell can't open a document: the start fails after the file is recorded.
+			Exception e = Record.Exception(() => main.m_CToolBar.DropDownFileOpen_Click(null, EventArgs.Empty));
+			Assert.IsType<System.ComponentModel.Win32Exception>(e);
+			Assert.Equal(new[] { file, "Example.pdf" }, main.m_db.Select_Item(Main.DB_FILE_HISTORY).Single().Skip(1));
+			App.CloseAll();
+		}
+
+		[Fact]
 		public void RecentFilesMenuListsNewestNineAndSurvivesRestart()
 		{
 			App.Start();
