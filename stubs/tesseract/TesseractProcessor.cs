@@ -17,6 +17,7 @@ namespace tesseract
 		private string m_lang = "eng";
 		private int m_oem = 3;
 		private string m_tessDataDir = null;	// null: Debian's folder
+		private static string s_version;
 		private Dictionary<string, string> m_variables = new Dictionary<string, string>();
 
 		public TesseractProcessor()
@@ -76,10 +77,14 @@ namespace tesseract
 			}
 		}
 
+		/// <summary>Asked of the program once: the OCR window asks again at every language change.</summary>
 		public string GetTesseractEngineVersion()
 		{
-			string text = Run("--version", Encoding.UTF8);
-			return text.Split('\n')[0].Replace("tesseract", "").Trim();
+			if (s_version == null)
+			{
+				s_version = Run("--version", Encoding.UTF8).Split('\n')[0].Replace("tesseract", "").Trim();
+			}
+			return s_version;
 		}
 
 		/// <summary>Nothing stays open: each Apply runs its own process.</summary>
