@@ -178,6 +178,7 @@ namespace DorvoTor.CS
 			{
 				string[][]		database;
 				database	= m_Main.m_db.Select_Item( "sdcs_file_history" );
+				m_MenuFileArr[7].Enabled	= true;
 				
 				for( uint i = 0; i < num; i++ )
 				{
@@ -1118,6 +1119,8 @@ namespace DorvoTor.CS
 			CeRSMatchMode		MatchMode = CeRSMatchMode.RS_DIC_PERFECT;
 			// m_nMatchMode codes: 0 perfect, 1 prefix, 2 suffix, 3 fuzzy, 4 full text, 5 examples.
 			// Any other value leaves every item unchecked and sends the perfect mode to the SDK.
+			m_MenuSearchArr[5].Checked		= false;
+			m_MenuSearchArr[5].RadioCheck	= false;
 			switch( m_Main.m_nMatchMode )
 			{
 				case 0:
@@ -1295,7 +1298,7 @@ namespace DorvoTor.CS
 				database = m_db.Select_Item( "sdcs_favorite" ); 
 
 				//もしブックマークが開いていたらもう一度ショー
-				if( m_Main.m_Tab.SelectedIndex == 2 )
+				if( m_Main.m_Tab.SelectedTab == m_Main.m_TabPage_BookMark )
 				{
 					m_Main.m_CBookMark.SetListView();
 				}

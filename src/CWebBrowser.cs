@@ -119,6 +119,17 @@ namespace DorvoTor.CS
 
         public void ShowHtml(string strHtmlSrc)
         {
+            if (m_Main.m_BMain.fLinkNewWindow)
+            {
+                m_KeyID = m_Main.m_BMain.m_strKeyID;
+                m_DictionaryID = m_Main.m_BMain.m_strDictionaryID;
+                m_KeyIDSub = m_Main.m_BMain.m_strKeyIDSub;
+                m_DataOff = m_Main.m_BMain.m_nDataOff;
+                m_ViewPos = m_Main.m_BMain.m_nViewPos;
+                m_Title = m_Main.m_BMain.m_strTitle;
+                strHtmlSrc = m_Main.m_BMain.m_strHtmlSrc;
+                m_Main.m_BMain.fLinkNewWindow = false;
+            }
 
             int nDictionaryID = Int32.Parse(m_DictionaryID);
 
@@ -139,17 +150,6 @@ namespace DorvoTor.CS
             }//if
             else
             {
-                if (m_Main.m_BMain.fLinkNewWindow)
-                {
-                    m_KeyID = m_Main.m_BMain.m_strKeyID;
-                    m_DictionaryID = m_Main.m_BMain.m_strDictionaryID;
-                    m_KeyIDSub = m_Main.m_BMain.m_strKeyIDSub;
-                    m_DataOff = m_Main.m_BMain.m_nDataOff;
-                    m_ViewPos = m_Main.m_BMain.m_nViewPos;
-                    m_Title = m_Main.m_BMain.m_strTitle;
-                    strHtmlSrc = m_Main.m_BMain.m_strHtmlSrc;
-                    m_Main.m_BMain.fLinkNewWindow = false;
-                }
                 m_Main.m_DataTabItems[nCurTabId].m_KeyID = m_KeyID;
                 m_Main.m_DataTabItems[nCurTabId].m_DictionaryID = m_DictionaryID;
                 m_Main.m_DataTabItems[nCurTabId].m_KeyIDSub = m_KeyIDSub;

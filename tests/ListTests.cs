@@ -69,6 +69,9 @@ namespace DorvoTor.Tests
 			Assert.Equal(new[] { "5251072", "7" }, new[] { main.m_DataTabItems[0].m_DictionaryID, main.m_DataTabItems[0].m_KeyID });
 			main.m_CMenu.BookmarkDelete_Clicked(null, EventArgs.Empty);
 			Assert.Empty(list.Items);
+			// The open bookmark tab (index 3 beside the contents tab) shows a new one at once.
+			main.m_CWebBrowser.m_WebBrowserArr[0].ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text.StartsWith("ブックマークに追加")).PerformClick();
+			Assert.Single(list.Items);
 			main.m_CMenu.ViewBookMark_Clicked(null, EventArgs.Empty);
 			Assert.DoesNotContain(main.m_TabPage_BookMark, main.m_Tab.TabPages.Cast<TabPage>());
 			main.m_CMenu.ViewBookMark_Clicked(null, EventArgs.Empty);
@@ -169,6 +172,16 @@ namespace DorvoTor.Tests
 			Menu.MenuItemCollection recent = main.m_CMenu.m_MenuFileArr[7].MenuItems;
 			Assert.Equal(9, recent.Count);
 			Assert.Equal("file10.txt", recent[0].Text);
+			App.CloseAll();
+
+			// Disabled while the table is empty, enabled again as soon as a file is recorded.
+			App.Start();
+			main = App.Windows().Single();
+			main.m_CMenu.CFileMenu_Popup(null, EventArgs.Empty);
+			Assert.False(main.m_CMenu.m_MenuFileArr[7].Enabled);
+			main.m_db.ADDFileName("/tmp/file.txt", "file.txt");
+			main.m_CMenu.CFileMenu_Popup(null, EventArgs.Empty);
+			Assert.True(main.m_CMenu.m_MenuFileArr[7].Enabled);
 			App.CloseAll();
 		}
 	}

@@ -96,6 +96,12 @@ namespace DorvoTor.Tests
 			Mode(main, "SearchIgnoreCase_Clicked", 7);
 			App.Search(main, "HEART");
 			Assert.Empty(Titles(main));
+
+			// 完全一致 from the toolbar's drop-down after 用例/例文検索: only it stays checked.
+			Mode(main, "SearchExlp_Clicked", 5);
+			main.m_CToolBar.DropDownSearchPerfect_Click(null, EventArgs.Empty);
+			MenuItem[] items = App.Field<MenuItem[]>(main.m_CMenu, "m_MenuSearchArr");
+			Assert.Equal(new[] { 1 }, Enumerable.Range(0, 6).Where(i => items[i].Checked));
 			App.CloseAll();
 		}
 
@@ -132,6 +138,15 @@ namespace DorvoTor.Tests
 			Follow(main, "app:indexlink.index.0000504d.");
 			Assert.Equal("fever", main.m_CWebBrowser.m_Title);
 			Assert.Equal("0", main.m_CWebBrowser.m_DictionaryID);
+
+			// 新しいウィンドウで開く: the linked entry opens in a second search window.
+			main.m_nLink = 0;
+			App.Search(main, "heart failure");
+			Follow(main, "app:indexlink.keyid.");
+			Main second = App.Windows().Last();
+			Assert.NotSame(main, second);
+			Assert.Equal("heart", PageTitle(second));
+			Assert.False(main.m_BMain.fLinkNewWindow);
 			App.CloseAll();
 		}
 
