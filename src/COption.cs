@@ -61,6 +61,7 @@ namespace DorvoTor.CS
 			Cancel.Name			= "Cancel";
 			Cancel.DialogResult	= DialogResult.Cancel;
 			Cancel.Location		= new Point( 285, m_nTop + 10 );
+			Cancel.AutoSize		= true;
 			m_Form.Controls.Add( OK );
 			m_Form.Controls.Add( Cancel );
 			m_Form.AcceptButton	= OK;
