@@ -32,15 +32,16 @@ namespace DorvoTor.CS
 			if (e.Url.AbsolutePath.ToString().IndexOf("indexlink.keyid") != -1 && e.Url.ToString().IndexOf("indexlink.keyid") != -1)
 			{
 				string strUrl = e.Url.ToString();
-				// The URL is split on dots. Fields 2 to 6 are object, key, data offset, view
-				// position and title. Fewer than 7 parts throws an index error, and a non-numeric
-				// field makes int.Parse throw.
-				string[] parts = strUrl.Split(new char[] { '.' });
+				// The URL is split on dots from "indexlink.keyid" on, so dots in the folder before
+				// it shift nothing. Fields 2 to 5 are object, key, data offset and view position, and
+				// the rest, dots included, is the title. Fewer than 6 parts throws an index error,
+				// and a non-numeric field makes int.Parse throw.
+				string[] parts = strUrl.Substring(strUrl.IndexOf("indexlink.keyid")).Split(new char[] { '.' });
 				string strObjectID = parts[2];
 				string strKeyID = parts[3];
 				string strDataOff = parts[4];
 				string strViewPos = parts[5];
-				string strTitle = parts[6];
+				string strTitle = string.Join(".", parts, 6, parts.Length - 6);
 				// Spaces arrive encoded as this marker and are restored here.
 				strTitle = strTitle.Replace("__INDEXLINKSPACEMARK__", " ");
 				CWordItemWrap wordItem = default(CWordItemWrap);

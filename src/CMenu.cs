@@ -265,7 +265,7 @@ namespace DorvoTor.CS
 				nGNum	= 0;
 			}
 
-			if( nGNum == 0 )
+			if( nGNum == 0 || nGNum >= m_nObjectNum )
 			{
 			    fGroupFlag=false;
 			}

@@ -280,6 +280,7 @@ namespace DorvoTor.CS
 			Process process = new Process();
 			process.StartInfo.FileName = this.m_Main.m_strHelpFile;
 			process.Start();
+			process.Dispose();
 		}
 
 		/// <summary>
@@ -337,6 +338,7 @@ namespace DorvoTor.CS
 				Process process = new Process();
 				process.StartInfo.FileName = fileName;
 				process.Start();
+				process.Dispose();
 			}
 		}
 

@@ -315,7 +315,8 @@ namespace DorvoTor.CS
                     s = s.Replace(Properties.Resources.STR_COPYRIGHT_MEDKATSUYO + "\r\n", "");
                     s = s.Replace(" →[用例・例文]", "");
                     int pos = s.IndexOf("\r\n");
-                    s = s.Substring(0, pos);
+                    if (pos != -1)
+                        s = s.Substring(0, pos);
                     this.m_strTabTitle = s;
                     m_TabPage_DataArr[nId].Text = m_strTabTitle;
                     m_TabPage_DataArr[nId].Text += "    ";
@@ -587,10 +588,11 @@ namespace DorvoTor.CS
                     return;
                 }
 
-                string sTargetURL = e.Url.AbsolutePath;
+                string sTargetURL = e.Url.AbsoluteUri;
                 Process p = new Process();
                 p.StartInfo.FileName = sTargetURL;
                 p.Start();
+                p.Dispose();
                 e.Cancel = true;
             }
 
@@ -802,6 +804,9 @@ namespace DorvoTor.CS
             {
                 string strSrc = doc.body.innerHTML;
                 strSrc = strSrc.Replace(strOldFontSizeTag, "");
+                strSrc = strSrc.Replace("<DIV class=print>" + Properties.Resources.STR_COPYRIGHT_STEDMAN6 + "</DIV>", "");
+                strSrc = strSrc.Replace("<DIV class=print>" + Properties.Resources.STR_COPYRIGHT_STEDMANR + "</DIV>", "");
+                strSrc = strSrc.Replace("<DIV class=print>" + Properties.Resources.STR_COPYRIGHT_MEDKATSUYO + "</DIV>", "");
 
                 int ii = 0;
                 for (ii = 0; ii < newlist.Count; ii++)

@@ -1173,6 +1173,7 @@ namespace DorvoTor.CS
                     }
                 }
             }
+            inFile.Close();
             using (StreamWriter outFile = new StreamWriter(strfilenamepdf2))
             {
                 outFile.WriteLine(strOutPut);
@@ -1239,6 +1240,7 @@ namespace DorvoTor.CS
 				strOutPut += dataOff.ToString() + "." ;
 				strOutPut += viewPos.ToString() + "\n" ;
 			}
+			inFile.Close();
 			using (StreamWriter outFile = new StreamWriter(strfilenamepdf2))
 			{
 				outFile.WriteLine(strOutPut);

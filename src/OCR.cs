@@ -205,7 +205,10 @@ namespace DorvoTor.CS
 					}
 				}
 			}
-			catch { }
+			catch (Exception ex)
+			{
+				MessageBox.Show(ex.Message);
+			}
 			finally
 			{
 				_ocrProcessor.SetVariable(varName, varOldValue.ToString());
@@ -237,7 +240,9 @@ namespace DorvoTor.CS
 
 		private void UpdateImageViewer(System.Drawing.Image image)
 		{
+			System.Drawing.Image old = this.imageViewer.Image;
 			this.imageViewer.Image = image;
+			old?.Dispose();
 			this.imageViewer.Visible = true;
 			this.CorrectImageViewerLocation(this.pnImageViewer);
 		}
@@ -354,6 +359,7 @@ namespace DorvoTor.CS
 			Graphics g = Graphics.FromImage(image);
 			g.CopyFromScreen(new Point(0, 0), new Point(0, 0), image.Size);
 			g.Dispose();
+			m_image?.Dispose();
 			m_image = new Bitmap(image);
 			// Update viewer
 			this.UpdateImageViewer(image);
@@ -438,13 +444,13 @@ namespace DorvoTor.CS
 				{
 					using (System.IO.BinaryReader file = new System.IO.BinaryReader(fileOpen))
 					{
-						// The first string is read and discarded. The next fields go to _tessData,
-						// _lang and _ocrEngineMode in that order. A missing or short file leaves
-						// the defaults.
-						file.ReadString(); // TessDataDir
-						_tessData = file.ReadString(); // Lang
-						_lang = file.ReadString(); // OEM
-						_ocrEngineMode = file.ReadInt32(); // PageSegmentMode
+						// The fields go to _tessData, _lang and _ocrEngineMode in that order, and the
+						// page segmentation mode is read and discarded. A missing or short file
+						// leaves the defaults.
+						_tessData = file.ReadString(); // TessDataDir
+						_lang = file.ReadString(); // Lang
+						_ocrEngineMode = file.ReadInt32(); // OEM
+						file.ReadInt32(); // PageSegmentMode
 					}
 				}
 			}
@@ -511,6 +517,7 @@ namespace DorvoTor.CS
 					Image tmpImage = new Bitmap(Math.Abs(mousePointEnd.X - mousePointStart.X), Math.Abs(mousePointEnd.Y - mousePointStart.Y));
 					Graphics g2 = Graphics.FromImage(tmpImage);
 					g2.DrawImage(this.imageViewer.Image, 0, 0, rect, System.Drawing.GraphicsUnit.Pixel);
+					g2.Dispose();
 					Image image = new Bitmap(width, hoight);
 					Graphics g3 = Graphics.FromImage(image);
 					SolidBrush b3 = new SolidBrush(Color.White);
@@ -519,7 +526,11 @@ namespace DorvoTor.CS
 					Font f = new Font("Arial", 30);
 					g3.DrawString("ABCDE", f, b, 10, Math.Abs(mousePointEnd.Y - mousePointStart.Y) + 50);
 					g3.DrawImage(this.imageViewer.Image, 0, 0, rect, System.Drawing.GraphicsUnit.Pixel);
-					g3.DrawImage(image, 0, 0, rect, System.Drawing.GraphicsUnit.Pixel);
+					g3.DrawImage(tmpImage, 0, 0);
+					g3.Dispose();
+					b3.Dispose();
+					b.Dispose();
+					f.Dispose();
 					// Drawn into the image itself, so the box stays visible until the next
 					// MouseDown. It is black solid, then white dotted, so it shows on both dark
 					// and light backgrounds.
@@ -528,6 +539,7 @@ namespace DorvoTor.CS
 					p.Color = Color.White;
 					g.DrawRectangle(p, rect);
 					this.DoOCR2(image,tmpImage);
+					image.Dispose();
 				}
 				else
 				{
@@ -741,6 +753,7 @@ namespace DorvoTor.CS
 				{
 					components.Dispose();
 				}
+				End();
 			}
 			base.Dispose(disposing);
 		}

@@ -45,10 +45,13 @@ namespace DorvoTor.Tests
 			AppDomain.CurrentDomain.ExecuteAssembly(Path.Combine(dir, "OcrEntry.exe"));
 		}
 
-		/// <summary>A borderless window at a known place showing the word in big letters.</summary>
+		/// <summary>
+		/// A borderless window showing the word in big letters, near the top left, so that the
+		/// selection's screen place lies inside the canvas that goes to recognition.
+		/// </summary>
 		static Form ShowWord()
 		{
-			Form f = new Form { FormBorderStyle = FormBorderStyle.None, StartPosition = FormStartPosition.Manual, Bounds = new Rectangle(640, 600, 420, 110), BackColor = Color.White };
+			Form f = new Form { FormBorderStyle = FormBorderStyle.None, StartPosition = FormStartPosition.Manual, Bounds = new Rectangle(150, 40, 420, 110), BackColor = Color.White };
 			f.Controls.Add(new System.Windows.Forms.Label { Text = WORD, Dock = DockStyle.Fill, Font = new Font("DejaVu Sans", 40), ForeColor = Color.Black });
 			f.Show();
 			Until(() => false, 10);

@@ -199,6 +199,13 @@ namespace DorvoTor.Tests
 			App.Search(main, "Herz");
 			Assert.Equal(new[] { "Herz" }, Titles(main));
 			App.CloseAll();
+			// Only the grouped example dictionary: no slot is left for a group separator.
+			System.IO.Directory.CreateDirectory(dir + "2");
+			System.IO.File.Copy(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Dictionary", "Example.dic"), dir + "2/Example.dic", true);
+			Registry.CurrentUser.CreateSubKey(@"Software\Gardetro\SuperDic\SDK").SetValue("DictionaryFolder", dir + "2");
+			main = App.Window(App.Start(false));
+			Assert.Equal(3, App.Field<MenuItem[]>(main.m_CMenu, "m_DicItemArray").Length);
+			App.CloseAll();
 			Registry.CurrentUser.DeleteSubKeyTree(@"Software\Gardetro", false);
 		}
 	}
